@@ -139,8 +139,8 @@ namespace iExporter
 
         private void backgroundWorker_Export_DoWork(object sender, DoWorkEventArgs e)
         {
-            // The selection struct is copied, but its lists are the form's own lists, so ticking
-            // items while an export runs changes what the worker reads.
+            // The selection holds copies of the ticked lists taken at the click, so ticking items
+            // while an export runs doesn't change what the worker reads.
             ExportSelection _exportSelection = (ExportSelection)e.Argument;
 
             // Dispatch is by the designer name of the selected tab; renaming a tab page makes
@@ -197,8 +197,8 @@ namespace iExporter
                 {
                     location = txtExportLocation.Text,
                     tab = tabiTunesSelection.SelectedTab.Name,
-                    iTunesPlayLists = _iTunesPlayListToExport,
-                    iTunesAlbumArtists = _iTunesAlbumArtistToExport
+                    iTunesPlayLists = new List<string>(_iTunesPlayListToExport),
+                    iTunesAlbumArtists = new List<string>(_iTunesAlbumArtistToExport)
                 };
 
                 backgroundWorker_Export.RunWorkerAsync(exportSelection);
