@@ -44,14 +44,17 @@ namespace iExporter.Tests
         public void Dispose()
         {
             if (_form != null)
-            {
-                _form.Dispose();
-                // The program lets go of iTunes when it ends; the tests share one process.
-                IDisposable wrapper = Field<IDisposable>("_iTunesWrapper");
-                if (wrapper != null)
-                    wrapper.Dispose();
-            }
+                Stop();
             Directory.Delete(_dir, true);
+        }
+
+        // The program lets go of iTunes when its process ends; the tests share one process.
+        void Stop()
+        {
+            _form.Dispose();
+            IDisposable wrapper = Field<IDisposable>("_iTunesWrapper");
+            if (wrapper != null)
+                wrapper.Dispose();
         }
 
         T Find<T>(string name) where T : Control
@@ -111,6 +114,7 @@ namespace iExporter.Tests
             string message = null;
             WhenDialog(box =>
             {
+                // Mono's message box keeps its text in msgbox_text.
                 message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.Close();
             });
@@ -150,7 +154,7 @@ namespace iExporter.Tests
             Find<Button>("cmdSelectiWatchDirectory").PerformClick();
             Assert.Equal(chosen, Find<TextBox>("txtExportLocation").Text);
             Assert.True(Find<Button>("cmdExport").Enabled);
-            _form.Dispose();
+            Stop();
             Settings.Default.Reload();
             Start();
             Assert.Equal(chosen, Find<TextBox>("txtExportLocation").Text);
