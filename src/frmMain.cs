@@ -93,10 +93,15 @@ namespace iExporter
 
         private void backgroundWorker_AlbumArtists_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Result is null when DoWork threw, so this cast then yields a null tree and the error
-            // in e.Error goes unread.
-            DTreeNode<string> tree = (DTreeNode<string>)e.Result;
-            TreeViewController<string> tvc = new TreeViewController<string>(albumArtistsTreeView, tree);
+            // Reading Result rethrows when DoWork threw, so the error is shown instead of the tree.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
+            else
+            {
+                DTreeNode<string> tree = (DTreeNode<string>)e.Result;
+                _iTunesAlbumArtistToExport.Clear(); // the new tree's nodes start unticked
+                TreeViewController<string> tvc = new TreeViewController<string>(albumArtistsTreeView, tree);
+            }
             
             InitializeControls();
         }
@@ -109,8 +114,14 @@ namespace iExporter
 
         private void backgroundWorker_PlayLists_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            DTreeNode<string> tree = (DTreeNode<string>)e.Result;
-            TreeViewController<string> tvc = new TreeViewController<string>(playListsTreeView, tree);
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
+            else
+            {
+                DTreeNode<string> tree = (DTreeNode<string>)e.Result;
+                _iTunesPlayListToExport.Clear(); // the new tree's nodes start unticked
+                TreeViewController<string> tvc = new TreeViewController<string>(playListsTreeView, tree);
+            }
 
             InitializeControls();
         }

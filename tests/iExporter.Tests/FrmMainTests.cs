@@ -114,8 +114,7 @@ namespace iExporter.Tests
             string message = null;
             WhenDialog(box =>
             {
-                // Mono's message box keeps its text in msgbox_text.
-                message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                message = Text(box);
                 box.Close();
             });
             Find<Button>("cmdExport").PerformClick();
@@ -123,6 +122,12 @@ namespace iExporter.Tests
                 whileExporting();
             Until(() => message != null);
             return message;
+        }
+
+        // Mono's message box keeps its text in msgbox_text.
+        static string Text(Form box)
+        {
+            return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
         }
 
         static string[] Texts(TreeView tree)
@@ -183,6 +188,30 @@ namespace iExporter.Tests
         }
 
         [Fact]
+        public void ConnectShowsWhyTheLibraryDidNotLoadAndKeepsExportDisabled()
+        {
+            Environment.SetEnvironmentVariable("ITUNES_LIBRARY", Path.Combine(_dir, "missing.xml"));
+            Start();
+            // Both loads fail, each with its own message box; a timer closes each one it sees.
+            Dictionary<Form, string> boxes = new Dictionary<Form, string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != _form).ToList())
+                {
+                    boxes[box] = Text(box);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            Find<Button>("cmdiTunesConnect").PerformClick();
+            Until(() => boxes.Count == 2 && Application.OpenForms.Count == 1);
+            timer.Dispose();
+            Assert.All(boxes.Values, message => Assert.Contains("missing.xml", message));
+            Assert.False(Find<Button>("cmdExport").Enabled);
+        }
+
+        [Fact]
         public void ExportCopiesThePlaylistsTickedAtTheClickOverOlderCopies()
         {
             Connect();
@@ -192,12 +221,18 @@ namespace iExporter.Tests
             ToolStripItem label = Field<ToolStripStatusLabel>("toolStripStatusLabel");
             label.TextChanged += delegate { status.Add(label.Text); };
             TreeNodeCollection playLists = Find<TreeView>("playListsTreeView").Nodes;
+            // A tick from before connecting again is gone with its node.
+            TreeNode before = playLists[2];
+            before.Checked = true;
+            Find<Button>("cmdiTunesConnect").PerformClick();
+            Until(() => before.TreeView == null && playLists.Count > 0);
             playLists[0].Checked = true;
             playLists[1].Checked = true;
             Assert.Equal("Export completed", Export(() => playLists[1].Checked = false));
             Assert.Equal("two", File.ReadAllText(Path.Combine(_export, "P2", "two.mp3")));
             Assert.True(File.Exists(Path.Combine(_export, "P2", "three.mp3")));
             Assert.True(File.Exists(Path.Combine(_export, "P1", "one.mp3")));
+            Assert.False(Directory.Exists(Path.Combine(_export, "P3")));
             Assert.Contains("Exporting Three...", status);
         }
 
