@@ -21,7 +21,6 @@ namespace iExporter.Tests
     {
         readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         readonly string _export;
-        readonly List<string> _messages = new List<string>();
         FrmMain _form;
 
         public FrmMainTests()
