@@ -98,9 +98,8 @@ namespace iExporter
                 MessageBox.Show(e.Error.Message);
             else
             {
-                DTreeNode<string> tree = (DTreeNode<string>)e.Result;
                 _iTunesAlbumArtistToExport.Clear(); // the new tree's nodes start unticked
-                TreeViewController<string> tvc = new TreeViewController<string>(albumArtistsTreeView, tree);
+                new TreeViewController<string>(albumArtistsTreeView, (DTreeNode<string>)e.Result);
             }
             
             InitializeControls();
@@ -118,9 +117,8 @@ namespace iExporter
                 MessageBox.Show(e.Error.Message);
             else
             {
-                DTreeNode<string> tree = (DTreeNode<string>)e.Result;
                 _iTunesPlayListToExport.Clear(); // the new tree's nodes start unticked
-                TreeViewController<string> tvc = new TreeViewController<string>(playListsTreeView, tree);
+                new TreeViewController<string>(playListsTreeView, (DTreeNode<string>)e.Result);
             }
 
             InitializeControls();
