@@ -150,19 +150,19 @@ namespace iExporter
         {
             // The selection holds copies of the ticked lists taken at the click, so ticking items
             // while an export runs doesn't change what the worker reads.
-            ExportSelection _exportSelection = (ExportSelection)e.Argument;
+            ExportSelection exportSelection = (ExportSelection)e.Argument;
 
             // Dispatch is by the designer name of the selected tab; renaming a tab page makes
             // export do nothing.
-            switch (_exportSelection.tab)
+            switch (exportSelection.tab)
             {
                 case "tabiTunesPlaylists":
-                    if (_exportSelection.iTunesPlayLists.Count > 0)
-                        e.Result = _iTunesWrapper.ExportPlayLists(_exportSelection.iTunesPlayLists, _exportSelection.location, sender as BackgroundWorker);
+                    if (exportSelection.iTunesPlayLists.Count > 0)
+                        e.Result = _iTunesWrapper.ExportPlayLists(exportSelection.iTunesPlayLists, exportSelection.location, sender as BackgroundWorker);
                     break;
                 case "tabiTunesArtists":
-                    if (_exportSelection.iTunesAlbumArtists.Count > 0)
-                        e.Result = _iTunesWrapper.ExportAlbumArtists(_exportSelection.iTunesAlbumArtists, _exportSelection.location, sender as BackgroundWorker);
+                    if (exportSelection.iTunesAlbumArtists.Count > 0)
+                        e.Result = _iTunesWrapper.ExportAlbumArtists(exportSelection.iTunesAlbumArtists, exportSelection.location, sender as BackgroundWorker);
                     break;
             }
         }
