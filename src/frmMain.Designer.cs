@@ -14,7 +14,7 @@ namespace iExporter
             this.txtExportLocation = new System.Windows.Forms.TextBox();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-            this.cmdSelectiWatchDirectory = new System.Windows.Forms.Button();
+            this.cmdSelectExportLocation = new System.Windows.Forms.Button();
             this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.tabiTunesSelection = new System.Windows.Forms.TabControl();
             this.tabiTunesPlaylists = new System.Windows.Forms.TabPage();
@@ -75,15 +75,15 @@ namespace iExporter
             this.toolStripStatusLabel.Name = "toolStripStatusLabel";
             this.toolStripStatusLabel.Size = new System.Drawing.Size(0, 17);
             // 
-            // cmdSelectiWatchDirectory
+            // cmdSelectExportLocation
             // 
-            this.cmdSelectiWatchDirectory.Location = new System.Drawing.Point(13, 38);
-            this.cmdSelectiWatchDirectory.Name = "cmdSelectiWatchDirectory";
-            this.cmdSelectiWatchDirectory.Size = new System.Drawing.Size(157, 23);
-            this.cmdSelectiWatchDirectory.TabIndex = 5;
-            this.cmdSelectiWatchDirectory.Text = "Select folder...";
-            this.cmdSelectiWatchDirectory.UseVisualStyleBackColor = true;
-            this.cmdSelectiWatchDirectory.Click += new System.EventHandler(this.cmdSelectiWatchDirectory_Click);
+            this.cmdSelectExportLocation.Location = new System.Drawing.Point(13, 38);
+            this.cmdSelectExportLocation.Name = "cmdSelectExportLocation";
+            this.cmdSelectExportLocation.Size = new System.Drawing.Size(157, 23);
+            this.cmdSelectExportLocation.TabIndex = 5;
+            this.cmdSelectExportLocation.Text = "Select folder...";
+            this.cmdSelectExportLocation.UseVisualStyleBackColor = true;
+            this.cmdSelectExportLocation.Click += new System.EventHandler(this.cmdSelectExportLocation_Click);
             // 
             // tabiTunesSelection
             // 
@@ -155,7 +155,7 @@ namespace iExporter
             this.ClientSize = new System.Drawing.Size(455, 355);
             this.Controls.Add(this.paypalPictureBox);
             this.Controls.Add(this.tabiTunesSelection);
-            this.Controls.Add(this.cmdSelectiWatchDirectory);
+            this.Controls.Add(this.cmdSelectExportLocation);
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.txtExportLocation);
             this.Controls.Add(this.cmdExport);
@@ -182,7 +182,7 @@ namespace iExporter
         private System.Windows.Forms.TextBox txtExportLocation;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel;
-        private System.Windows.Forms.Button cmdSelectiWatchDirectory;
+        private System.Windows.Forms.Button cmdSelectExportLocation;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
         private System.Windows.Forms.TabControl tabiTunesSelection;
         private System.Windows.Forms.TabPage tabiTunesPlaylists;

@@ -214,7 +214,7 @@ namespace iExporter
             }
         }
 
-        private void cmdSelectiWatchDirectory_Click(object sender, EventArgs e)
+        private void cmdSelectExportLocation_Click(object sender, EventArgs e)
         {
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {

@@ -155,7 +155,7 @@ namespace iExporter.Tests
             string chosen = Directory.CreateDirectory(Path.Combine(_dir, "chosen")).FullName;
             Field<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = chosen;
             WhenDialog(dialog => dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
-            Find<Button>("cmdSelectiWatchDirectory").PerformClick();
+            Find<Button>("cmdSelectExportLocation").PerformClick();
             Assert.Equal(chosen, Find<TextBox>("txtExportLocation").Text);
             Assert.True(Find<Button>("cmdExport").Enabled);
             Stop();
